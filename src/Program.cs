@@ -87,6 +87,9 @@ namespace LS129xCsConsoleApplication
                 Console.WriteLine("ErrorQuery: {0}, {1}", errCode, errorDescription);
             }
 
+            //Close the driver session
+            driver.Close();
+
             //End of Example
             Console.WriteLine("Done - Press Enter to Exit");
             // Keeps the console window open until Enter is pressed.

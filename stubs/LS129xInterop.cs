@@ -13,6 +13,7 @@ namespace TaborElectronics.LS129x.Interop
         LS129xSweep Sweep { get; }
         LS129xUtility Utility { get; }
         void Initialize(string resourceName, bool idQuery, bool reset, string optionString);
+        void Close();
     }
 
     public class LS129xClass : LS129x
@@ -42,6 +43,11 @@ namespace TaborElectronics.LS129x.Interop
                 throw new InvalidOperationException("Cannot open resource '" + resourceName + "': there is no instrument, only Simulate=true works");
             }
             RangeCheck = bool.TryParse(options.GetValueOrDefault("RangeCheck"), out bool rangeCheck) && rangeCheck;
+        }
+
+        public void Close()
+        {
+            // The simulated session holds no I/O session or COM objects, so there is nothing to release.
         }
     }
 
